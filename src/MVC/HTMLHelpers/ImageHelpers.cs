@@ -126,7 +126,10 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
             }
             TagBuilder img = new TagBuilder("img");
             img.MergeAttribute("alt", alt);
-            img.MergeAttribute("src", methodUrl);
+            if (methodUrl != null)
+            {
+                img.MergeAttribute("src", methodUrl);
+            }
             img.MergeAttribute("height", height);
             img.MergeAttribute("width", width);
             return MvcHtmlString.Create(img.ToString(TagRenderMode.SelfClosing));
@@ -201,7 +204,10 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
             img.MergeAttribute("width", width);
             // src is added last and stays off the tag when the value is not a string, which leaves
             // the preview empty.
-            img.MergeAttribute("src", methodUrl);
+            if (methodUrl != null)
+            {
+                img.MergeAttribute("src", methodUrl);
+            }
 
             TagBuilder div = new TagBuilder("div");
             div.AddCssClass("file-upload");
