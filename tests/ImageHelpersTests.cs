@@ -55,8 +55,11 @@ namespace Quaroro.OpenSource.Tests
         }
 
         [Fact]
-        public void ValueThatIsNotStringLeavesSrcOff()
+        public void ValueThatIsNullOrNotStringLeavesSrcOff()
         {
+            HtmlHelper<PhotoModel> noImage = HelperFor(new PhotoModel());
+            Assert.DoesNotContain("src=", noImage.DisplayImageFor(m => m.Photo).ToString());
+            Assert.DoesNotContain("src=", noImage.EditImageFor(m => m.Photo).ToString());
             HtmlHelper<PhotoModel> helper = HelperFor(new PhotoModel { PhotoId = Guid.NewGuid() });
             Assert.DoesNotContain("src=", helper.DisplayImageFor(m => m.PhotoId).ToString());
             Assert.DoesNotContain("src=", helper.EditImageFor(m => m.PhotoId).ToString());

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Text;
 using Quaroro.OpenSource.IO;
@@ -7,15 +8,28 @@ namespace Quaroro.OpenSource.Tests
 {
     public class StreamsTests
     {
-        private class NonSeekableStream : MemoryStream
+        // As with network and request streams, it cannot seek and its length is not known.
+        private class NonSeekableStream : Stream
         {
-            public NonSeekableStream(byte[] buffer) : base(0)
+            public readonly MemoryStream Data;
+
+            public NonSeekableStream(byte[] buffer)
             {
-                base.Write(buffer, 0, buffer.Length);
-                Position = 0;
+                Data = new MemoryStream();
+                Data.Write(buffer, 0, buffer.Length);
+                Data.Position = 0;
             }
 
+            public override bool CanRead => true;
             public override bool CanSeek => false;
+            public override bool CanWrite => true;
+            public override long Length => throw new NotSupportedException();
+            public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+            public override int Read(byte[] buffer, int offset, int count) => Data.Read(buffer, offset, count);
+            public override void Write(byte[] buffer, int offset, int count) => Data.Write(buffer, offset, count);
+            public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+            public override void SetLength(long value) => throw new NotSupportedException();
+            public override void Flush() { }
         }
 
         [Fact]
@@ -32,7 +46,7 @@ namespace Quaroro.OpenSource.Tests
         {
             Stream stream = new NonSeekableStream(Encoding.ASCII.GetBytes("abc"));
             Streams.RewindStream(ref stream);
-            Assert.Equal("abcabc", Encoding.ASCII.GetString(((MemoryStream)stream).ToArray()));
+            Assert.Equal("abcabc", Encoding.ASCII.GetString(((NonSeekableStream)stream).Data.ToArray()));
         }
     }
 }

@@ -23,9 +23,9 @@ namespace Quaroro.OpenSource.IO
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    // The buffer is sized from stream.Length, which many non-seekable streams
-                    // throw on.
-                    Byte[] bytesRead = new Byte[stream.Length];
+                    // Many non-seekable streams throw on Length, so they are read in fixed-size
+                    // blocks.
+                    Byte[] bytesRead = new Byte[4096];
                     int bytesCount;
                     while ((bytesCount = stream.Read(bytesRead, 0, bytesRead.Length)) > 0)
                         ms.Write(bytesRead, 0, bytesCount);

@@ -113,8 +113,8 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
             var metaData = ModelMetadata.FromLambdaExpression(expression, helper.ViewData);
 
             var value = metaData.Model;
-            // A null model value throws here, before any markup is built.
-            var valueType = metaData.Model.GetType();
+            // A null model value has no type, so, like a value that is not a string, it leaves src off.
+            var valueType = metaData.Model == null ? null : metaData.Model.GetType();
             String methodUrl = null;
             // Only string values build an address; any other type leaves src null, and the
             // attribute is then left off the tag.
@@ -183,9 +183,9 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
             var metaData = ModelMetadata.FromLambdaExpression(expression, helper.ViewData);
 
             var value = metaData.Model;
-            // As in DisplayImageFor, a null model value throws here, so an empty record cannot use
-            // this helper.
-            var valueType = metaData.Model.GetType();
+            // As in DisplayImageFor, a null model value leaves src off, so a record with no image
+            // yet shows an empty preview.
+            var valueType = metaData.Model == null ? null : metaData.Model.GetType();
             String methodUrl = null;
             if (ObjectValidation.IsStringType(valueType))
             {
