@@ -114,7 +114,7 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
 
             var value = metaData.Model;
             // A null model value has no type, so, like a value that is not a string, it leaves src off.
-            var valueType = metaData.Model == null ? null : metaData.Model.GetType();
+            var valueType = value == null ? null : value.GetType();
             String methodUrl = null;
             // Only string values build an address; any other type leaves src null, and the
             // attribute is then left off the tag.
@@ -185,7 +185,7 @@ namespace Quaroro.OpenSource.MVC.HTMLHelpers
             var value = metaData.Model;
             // As in DisplayImageFor, a null model value leaves src off, so a record with no image
             // yet shows an empty preview.
-            var valueType = metaData.Model == null ? null : metaData.Model.GetType();
+            var valueType = value == null ? null : value.GetType();
             String methodUrl = null;
             if (ObjectValidation.IsStringType(valueType))
             {
